@@ -43,9 +43,10 @@ namespace PhotoBrowser.ViewModel
             set
             {
                 Set(() => this.Category, ref _category, value);
-                // The delete command's availability depends on Category, so it is re-evaluated
-                // whenever Category changes.
+                // The delete and pin commands' availability depends on Category, so they are
+                // re-evaluated whenever Category changes.
                 DeleteAllPhotosCommand.RaiseCanExecuteChanged();
+                PinCategoryCommand.RaiseCanExecuteChanged();
 
                 // Selecting the first photo also refreshes the photo commands; a null or empty
                 // category leaves the previous selection unchanged.
@@ -183,12 +184,13 @@ namespace PhotoBrowser.ViewModel
         {
             var editedTile = CategoryPinningService.Current.BuildCategoryPinTile(Category);
             await editedTile.RequestCreateAsync();
+            PinCategoryCommand.RaiseCanExecuteChanged();
         }
 
         public bool CanPinCategory()
         {
-            // This is evaluated only when the command raises CanExecuteChanged, and nothing here
-            // raises it after pinning.
+            // This is evaluated only when the command raises CanExecuteChanged: the Category
+            // setter raises it, and so does PinCategory once the tile is pinned.
             return !CategoryPinningService.Current.CategoryTileExists(Category);
         }
     }
