@@ -67,10 +67,10 @@ namespace PhotoBrowser
                     else
                         Console.WriteLine("There is no photo " + argument + " in the open category.");
                 }
-                else if (commands.ContainsKey(words[0]))
+                else if (commands.TryGetValue(words[0], out var command))
                 {
-                    if (commands[words[0]].CanExecute(null))
-                        commands[words[0]].Execute(null);
+                    if (command.CanExecute(null))
+                        command.Execute(null);
                     else
                         Console.WriteLine(words[0] + " is not available now.");
                 }
