@@ -49,9 +49,11 @@ namespace PhotoBrowser.ViewModel
                 PinCategoryCommand.RaiseCanExecuteChanged();
 
                 // Selecting the first photo also refreshes the photo commands; a null or empty
-                // category leaves the previous selection unchanged.
+                // category clears the selection, so no photo outside it stays selected.
                 if (Category != null && Category.Photos != null && Category.Photos.Count > 0)
                     SelectedPhoto = Category.Photos[0];
+                else
+                    SelectedPhoto = null;
             }
         }
 
