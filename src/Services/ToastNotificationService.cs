@@ -39,8 +39,7 @@ namespace PhotoBrowser.Services
             // Because the method is async void, any exception thrown after this await cannot be
             // caught by the caller, and the toast appears only after the name lookup finishes.
             var firstName = await UserInformation.GetFirstNameAsync();
-            var username = firstName;
-            var message = string.Format(nameFormat, username);
+            var message = string.Format(nameFormat, firstName);
 
 
             text1Node.AppendChild(toastXml.CreateTextNode(title));
@@ -53,11 +52,11 @@ namespace PhotoBrowser.Services
                 ((XmlElement)imageNode).SetAttribute("src", imagePath);
             }
 
-            var toast = toastXml.SelectSingleNode("/toast");
+            var toast = (XmlElement)toastXml.SelectSingleNode("/toast");
             // This value is passed as the launch argument when the user activates the toast.
             var param = "deletedCategory";
-            ((XmlElement)toast).SetAttribute("duration", "long");
-            ((XmlElement)toast).SetAttribute("launch", param);
+            toast.SetAttribute("duration", "long");
+            toast.SetAttribute("launch", param);
 
             // create and show the toast
             var toastNotification = new ToastNotification(toastXml);
