@@ -75,7 +75,7 @@ namespace PhotoBrowser.Services
             for (int i = 0; i < 5; i++)
             {
                 // Populated with random images
-                var image = (XmlElement)tileImageAttributes[i];
+                var image = tileImageAttributes[i];
 
                 // Get a category..get a photo...get the thumb URI..
                 var attr = tileXml.CreateAttribute("src");
