@@ -77,13 +77,13 @@ namespace PhotoBrowser.Services
                     var uriRoot = "ms-appx:/Pictures/";
                     // The thumbnail is always looked up as a .jpg even when the source is a .png,
                     // so "Fall Crisp Blue Lake.png" maps to "thumbnail_Fall Crisp Blue Lake.jpg".
-                    var tn = "thumbnail_" + displayName + ".jpg"; // default to JPG format
+                    var thumbnailFileName = "thumbnail_" + displayName + ".jpg"; // default to JPG format
 
                     _photos.Add(new Photo
                     {
                         ImageUri = new Uri(uriRoot + fileName),
                         DisplayName = displayName,
-                        ThumbnailUri = new Uri(uriRoot + tn),
+                        ThumbnailUri = new Uri(uriRoot + thumbnailFileName),
                         Category = category,
                         LikesCount = 9001,
                     });
