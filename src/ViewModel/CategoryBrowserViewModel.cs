@@ -184,8 +184,8 @@ namespace PhotoBrowser.ViewModel
         public RelayCommand PinCategoryCommand { get; private set; }
         public async void PinCategory()
         {
-            var editedTile = CategoryPinningService.Current.BuildCategoryPinTile(Category);
-            await editedTile.RequestCreateAsync();
+            var pinTile = CategoryPinningService.Current.BuildCategoryPinTile(Category);
+            await pinTile.RequestCreateAsync();
             PinCategoryCommand.RaiseCanExecuteChanged();
         }
 
