@@ -37,9 +37,9 @@ namespace PhotoBrowser.Services
             var count = ImageService.Current.GetPhotos().Count;
             SetBrandingToName(tileXml);
 
-            XmlNodeList tileTextAttributes = tileXml.GetElementsByTagName("text");
-            tileTextAttributes[0].AppendChild(tileXml.CreateTextNode(count.ToString()));
-            tileTextAttributes[1].AppendChild(tileXml.CreateTextNode("Photos"));
+            XmlNodeList tileTextNodes = tileXml.GetElementsByTagName("text");
+            tileTextNodes[0].AppendChild(tileXml.CreateTextNode(count.ToString()));
+            tileTextNodes[1].AppendChild(tileXml.CreateTextNode("Photos"));
 
             var notification = new TileNotification(tileXml);
             TileUpdater updater = TileUpdateManager.CreateTileUpdaterForApplication();
@@ -66,7 +66,7 @@ namespace PhotoBrowser.Services
 
             SetBrandingToName(tileXml);
 
-            var tileImageAttributes = tileXml.GetElementsByTagName("image");
+            var tileImageNodes = tileXml.GetElementsByTagName("image");
 
             // Array of images for the image collection
             var random = new Random();
@@ -75,7 +75,7 @@ namespace PhotoBrowser.Services
             for (int i = 0; i < 5; i++)
             {
                 // Populated with random images
-                var image = tileImageAttributes[i];
+                var image = tileImageNodes[i];
 
                 // Get a category..get a photo...get the thumb URI..
                 var attr = tileXml.CreateAttribute("src");
